@@ -1,0 +1,239 @@
+using System.Drawing.Design;
+using System.ComponentModel;
+
+namespace Ixvotix.PlotLab
+{
+	[ToolboxItem(false)]
+    [Description("Class for the TPLMultiWaterfall component levels view area.")]
+    public class ChannelDisplayLevelView : AxisDisplayLevelView
+    {
+        public override void VCL_PopulateFromStorage()
+        {
+            if( Get_Own_Handle() != 0 )
+            {
+                Remove_VCL_Child( __m_VCL_LevelLabel );
+                __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, Ixvotix.PlotLab.Native.TSLChannelDisplayLevelView.GetLevelLabel( Get_Own_Handle() ), __m_VCL_LevelLabel );
+            }
+
+            base.VCL_PopulateFromStorage();
+        }
+
+        private Ixvotix.PlotLab.BasicLevelDisplayLabel __m_VCL_LevelLabel;
+        [Browsable(true)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+        [Editor(typeof(Ixvotix.Design.PlotLab.LocalPropertyEditor), typeof(UITypeEditor))]
+        [Description("Label settings class for the Levels view.")]
+        public Ixvotix.PlotLab.BasicLevelDisplayLabel LevelLabel
+        {
+            get { return __m_VCL_LevelLabel; }
+            set
+            {
+                Remove_VCL_Child( __m_VCL_LevelLabel );
+                if( Get_Own_Handle() != 0 )
+                    __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, Ixvotix.PlotLab.Native.TSLChannelDisplayLevelView.GetLevelLabel( Get_Own_Handle() ), value );
+                else
+                    __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, 0, value );
+            }
+        }
+
+        public override void VCL_DestroyIntStorge()
+        {
+            __m_VCL_LevelLabel.VCL_DestroyIntStorge();
+
+            base.VCL_DestroyIntStorge();
+        }
+
+        public ChannelDisplayLevelView( int handle )
+            : base( handle )
+        {
+            bool tmp = false;
+            try
+            {
+                if( Get_Own_Handle() != 0 )
+                {
+                    __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, Ixvotix.PlotLab.Native.TSLChannelDisplayLevelView.GetLevelLabel( Get_Own_Handle() ) );
+                    tmp = true;
+                    return;
+                }
+
+                __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, 0 );
+                tmp = true;
+                return;
+            }
+            finally
+            {
+                if( !tmp )
+                    base.Dispose( true );
+            }
+        }
+
+        public ChannelDisplayLevelView( Vcl.IVclContainer container, int handle, Ixvotix.PlotLab.ChannelDisplayLevelView other )
+            : base( container, handle, other )
+        {
+            bool tmp = false;
+            try
+            {
+                if( other == null )
+                {
+                    tmp = true;
+                    return;
+                }
+
+                if( Get_Own_Handle() != 0 )
+                {
+                    __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, Ixvotix.PlotLab.Native.TSLChannelDisplayLevelView.GetLevelLabel( Get_Own_Handle() ), other.LevelLabel );
+                    tmp = true;
+                    return;
+                }
+
+                __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, 0, other.LevelLabel );
+                tmp = true;
+                return;
+            }
+            finally
+            {
+                if( !tmp )
+                    base.Dispose( true );
+            }
+        }
+
+        public ChannelDisplayLevelView( Vcl.IVclContainer container, int handle )
+            : base( container, handle )
+        {
+            bool tmp = false;
+            try
+            {
+                if( Get_Own_Handle() != 0 )
+                {
+                    __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, Ixvotix.PlotLab.Native.TSLChannelDisplayLevelView.GetLevelLabel( Get_Own_Handle() ) );
+                    tmp = true;
+                    return;
+                }
+
+                __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, 0 );
+                tmp = true;
+                return;
+            }
+            finally
+            {
+                if( !tmp )
+                    base.Dispose( true );
+            }
+        }
+
+        public ChannelDisplayLevelView( Vcl.IVclContainer container, string property_name, Ixvotix.PlotLab.ChannelDisplayLevelView other )
+            : base( container, property_name, other )
+        {
+            bool tmp = false;
+            try
+            {
+                if( other == null )
+                {
+                    tmp = true;
+                    return;
+                }
+
+                if( Get_Own_Handle() != 0 )
+                {
+                    __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, Ixvotix.PlotLab.Native.TSLChannelDisplayLevelView.GetLevelLabel( Get_Own_Handle() ), other.LevelLabel );
+                    tmp = true;
+                    return;
+                }
+
+                __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, 0, other.LevelLabel );
+                tmp = true;
+                return;
+            }
+            finally
+            {
+                if( !tmp )
+                    base.Dispose( true );
+            }
+        }
+
+        public ChannelDisplayLevelView( Vcl.IVclContainer container, string property_name )
+            : base( container, property_name )
+        {
+            bool tmp = false;
+            try
+            {
+                if( Get_Own_Handle() != 0 )
+                {
+                    __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, Ixvotix.PlotLab.Native.TSLChannelDisplayLevelView.GetLevelLabel( Get_Own_Handle() ) );
+                    tmp = true;
+                    return;
+                }
+
+                __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, 0 );
+                tmp = true;
+                return;
+            }
+            finally
+            {
+                if( !tmp )
+                    base.Dispose( true );
+            }
+        }
+
+        public ChannelDisplayLevelView( Vcl.IVclContainer container )
+            : base( container )
+        {
+            bool tmp = false;
+            try
+            {
+                __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this );
+                tmp = true;
+                return;
+            }
+            finally
+            {
+                if( !tmp )
+                    base.Dispose( true );
+            }
+        }
+
+        public ChannelDisplayLevelView()
+        {
+            bool tmp = false;
+            try
+            {
+                __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this );
+                tmp = true;
+                return;
+            }
+            finally
+            {
+                if( !tmp )
+                    base.Dispose( true );
+            }
+        }
+
+        private void tmp_Dispose()
+        {
+            if( m_IsDisposed )
+                return;
+
+            if( __m_VCL_LevelLabel != null )
+                __m_VCL_LevelLabel.Dispose();
+        }
+
+        protected override void Dispose( bool disposing )
+        {
+            if( disposing )
+            {
+                try
+                {
+                    tmp_Dispose();
+                }
+                finally
+                {
+                    base.Dispose( true );
+                }
+            }
+            else
+                base.Dispose( disposing );
+        }
+
+
+    }
+}
