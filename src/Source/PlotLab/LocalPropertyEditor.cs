@@ -1,0 +1,12 @@
+//---------------------------------------------------------------------------
+
+using System.Drawing.Design;
+
+//---------------------------------------------------------------------------
+
+namespace Ixvotix.Design.PlotLab
+{
+public class LocalPropertyEditor : UITypeEditor
+{
+}
+}
