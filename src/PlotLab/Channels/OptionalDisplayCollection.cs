@@ -6,8 +6,8 @@ namespace Ixvotix.PlotLab
     // collection yet the items are kept in temporary storage and bound once there is one.
     public abstract class OptionalDisplayCollection<T> : CollectionBase, Vcl.IVclContainer where T : Ixvotix.PlotLab.OptionalDisplayCollectionItem
     {
-        private Vcl.IVclContainer m_Container;
-        private string m_PropertyName;
+        private readonly Vcl.IVclContainer m_Container;
+        private readonly string m_PropertyName;
         private int m_Handle;
 
         protected abstract T CreateInstance( Vcl.IVclContainer container, string property_name, T other );
