@@ -46,23 +46,23 @@ namespace Ixvotix.PlotLab
         public ChannelDisplayLevelView( int handle )
             : base( handle )
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 if( Get_Own_Handle() != 0 )
                 {
                     __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, Ixvotix.PlotLab.Native.TSLChannelDisplayLevelView.GetLevelLabel( Get_Own_Handle() ) );
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, 0 );
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
@@ -70,29 +70,29 @@ namespace Ixvotix.PlotLab
         public ChannelDisplayLevelView( Vcl.IVclContainer container, int handle, Ixvotix.PlotLab.ChannelDisplayLevelView other )
             : base( container, handle, other )
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 if( other == null )
                 {
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 if( Get_Own_Handle() != 0 )
                 {
                     __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, Ixvotix.PlotLab.Native.TSLChannelDisplayLevelView.GetLevelLabel( Get_Own_Handle() ), other.LevelLabel );
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, 0, other.LevelLabel );
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
@@ -100,23 +100,23 @@ namespace Ixvotix.PlotLab
         public ChannelDisplayLevelView( Vcl.IVclContainer container, int handle )
             : base( container, handle )
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 if( Get_Own_Handle() != 0 )
                 {
                     __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, Ixvotix.PlotLab.Native.TSLChannelDisplayLevelView.GetLevelLabel( Get_Own_Handle() ) );
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, 0 );
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
@@ -124,29 +124,29 @@ namespace Ixvotix.PlotLab
         public ChannelDisplayLevelView( Vcl.IVclContainer container, string property_name, Ixvotix.PlotLab.ChannelDisplayLevelView other )
             : base( container, property_name, other )
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 if( other == null )
                 {
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 if( Get_Own_Handle() != 0 )
                 {
                     __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, Ixvotix.PlotLab.Native.TSLChannelDisplayLevelView.GetLevelLabel( Get_Own_Handle() ), other.LevelLabel );
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, 0, other.LevelLabel );
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
@@ -154,23 +154,23 @@ namespace Ixvotix.PlotLab
         public ChannelDisplayLevelView( Vcl.IVclContainer container, string property_name )
             : base( container, property_name )
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 if( Get_Own_Handle() != 0 )
                 {
                     __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, Ixvotix.PlotLab.Native.TSLChannelDisplayLevelView.GetLevelLabel( Get_Own_Handle() ) );
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this, 0 );
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
@@ -178,37 +178,37 @@ namespace Ixvotix.PlotLab
         public ChannelDisplayLevelView( Vcl.IVclContainer container )
             : base( container )
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this );
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
 
         public ChannelDisplayLevelView()
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 __m_VCL_LevelLabel = new Ixvotix.PlotLab.BasicLevelDisplayLabel( this );
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
 
-        private void tmp_Dispose()
+        private void _Destroy()
         {
             if( m_IsDisposed )
                 return;
@@ -223,7 +223,7 @@ namespace Ixvotix.PlotLab
             {
                 try
                 {
-                    tmp_Dispose();
+                    _Destroy();
                 }
                 finally
                 {

@@ -35,14 +35,14 @@ namespace Ixvotix.PlotLab
         {
             if( __VCL_TMP_Storage__ == null )
             {
-                __T_VCL_TMP_STORAGE__ tmp = new __T_VCL_TMP_STORAGE__();
+                __T_VCL_TMP_STORAGE__ LocalTmp = new __T_VCL_TMP_STORAGE__();
                 if( Get_Own_Handle() != 0 )
                 {
                     System.Drawing.Color LocalValue = Color;
-                    tmp.Color.Set( LocalValue );
+                    LocalTmp.Color.Set( LocalValue );
                 }
 
-                __VCL_TMP_Storage__ = tmp;
+                __VCL_TMP_Storage__ = LocalTmp;
             }
             base.VCL_PopulateStorage( InvalidateHandle );
         }
@@ -185,7 +185,7 @@ namespace Ixvotix.PlotLab
         public MultiWaterfallChannel( int handle )
             : base( handle )
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 __m_VCL_InputPin = new OpenWire.Proxy.SinkPin( this, "InputPin" );
@@ -194,17 +194,17 @@ namespace Ixvotix.PlotLab
                 if( Get_Own_Handle() != 0 )
                 {
                     __m_VCL_Data = new Ixvotix.PlotLab.MultiWaterfallChannelData( this, Ixvotix.PlotLab.Native.TPLMultiWaterfallChannel.GetVC_Data( Get_Own_Handle() ) );
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 __m_VCL_Data = new Ixvotix.PlotLab.MultiWaterfallChannelData( this, 0 );
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
@@ -212,7 +212,7 @@ namespace Ixvotix.PlotLab
         public MultiWaterfallChannel( Vcl.IVclContainer container, int handle, Ixvotix.PlotLab.MultiWaterfallChannel other )
             : base( container, handle, other )
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 if( container.Get_Has_Storage() )
@@ -220,7 +220,7 @@ namespace Ixvotix.PlotLab
 
                 if( other == null )
                 {
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
@@ -239,24 +239,24 @@ namespace Ixvotix.PlotLab
                         System.Drawing.Color LocalValue = other.__VCL_TMP_Storage__.Color.Get();
                         Color = LocalValue;
                     }
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 if( !other.Get_Has_Storage() && ( other.Get_Own_Handle() == 0 ) )
                 {
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 System.Drawing.Color ColorLocalValue = other.Color;
                 Color = ColorLocalValue;
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
@@ -264,7 +264,7 @@ namespace Ixvotix.PlotLab
         public MultiWaterfallChannel( Vcl.IVclContainer container, int handle )
             : base( container, handle )
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 if( container.Get_Has_Storage() )
@@ -276,17 +276,17 @@ namespace Ixvotix.PlotLab
                 if( Get_Own_Handle() != 0 )
                 {
                     __m_VCL_Data = new Ixvotix.PlotLab.MultiWaterfallChannelData( this, Ixvotix.PlotLab.Native.TPLMultiWaterfallChannel.GetVC_Data( Get_Own_Handle() ) );
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 __m_VCL_Data = new Ixvotix.PlotLab.MultiWaterfallChannelData( this, 0 );
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
@@ -294,7 +294,7 @@ namespace Ixvotix.PlotLab
         public MultiWaterfallChannel( Vcl.IVclContainer container, string property_name, Ixvotix.PlotLab.MultiWaterfallChannel other )
             : base( container, property_name, other )
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 if( container.Get_Has_Storage() )
@@ -302,7 +302,7 @@ namespace Ixvotix.PlotLab
 
                 if( other == null )
                 {
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
@@ -321,24 +321,24 @@ namespace Ixvotix.PlotLab
                         System.Drawing.Color LocalValue = other.__VCL_TMP_Storage__.Color.Get();
                         Color = LocalValue;
                     }
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 if( !other.Get_Has_Storage() && ( other.Get_Own_Handle() == 0 ) )
                 {
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 System.Drawing.Color ColorLocalValue = other.Color;
                 Color = ColorLocalValue;
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
@@ -346,7 +346,7 @@ namespace Ixvotix.PlotLab
         public MultiWaterfallChannel( Vcl.IVclContainer container, string property_name )
             : base( container, property_name )
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 if( container.Get_Has_Storage() )
@@ -358,17 +358,17 @@ namespace Ixvotix.PlotLab
                 if( Get_Own_Handle() != 0 )
                 {
                     __m_VCL_Data = new Ixvotix.PlotLab.MultiWaterfallChannelData( this, Ixvotix.PlotLab.Native.TPLMultiWaterfallChannel.GetVC_Data( Get_Own_Handle() ) );
-                    tmp = true;
+                    AInitComplete = true;
                     return;
                 }
 
                 __m_VCL_Data = new Ixvotix.PlotLab.MultiWaterfallChannelData( this, 0 );
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
@@ -376,7 +376,7 @@ namespace Ixvotix.PlotLab
         public MultiWaterfallChannel( Vcl.IVclContainer container )
             : base( container )
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 if( container.Get_Has_Storage() )
@@ -386,19 +386,19 @@ namespace Ixvotix.PlotLab
                 OpenWire.Proxy.Pin.OWPinRegister( InputPin );
                 __m_VCL_Levels = new Ixvotix.PlotLab.ChannelDisplayLevelView( this, "Levels" );
                 __m_VCL_Data = new Ixvotix.PlotLab.MultiWaterfallChannelData( this );
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
 
         public MultiWaterfallChannel()
         {
-            bool tmp = false;
+            bool AInitComplete = false;
             try
             {
                 __VCL_TMP_Storage__ = new __T_VCL_TMP_STORAGE__();
@@ -407,17 +407,17 @@ namespace Ixvotix.PlotLab
                 OpenWire.Proxy.Pin.OWPinRegister( InputPin );
                 __m_VCL_Levels = new Ixvotix.PlotLab.ChannelDisplayLevelView( this, "Levels" );
                 __m_VCL_Data = new Ixvotix.PlotLab.MultiWaterfallChannelData( this );
-                tmp = true;
+                AInitComplete = true;
                 return;
             }
             finally
             {
-                if( !tmp )
+                if( !AInitComplete )
                     base.Dispose( true );
             }
         }
 
-        private void tmp_Dispose()
+        private void _Destroy()
         {
             if( m_IsDisposed )
                 return;
@@ -446,7 +446,7 @@ namespace Ixvotix.PlotLab
             {
                 try
                 {
-                    tmp_Dispose();
+                    _Destroy();
                 }
                 finally
                 {
