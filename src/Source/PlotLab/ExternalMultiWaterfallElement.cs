@@ -22,8 +22,7 @@ public class ExternalMultiWaterfallElement : Ixvotix.PlotLab.MultiWaterfallLayer
 
 	protected override int GetIntColorType()
 	{
-		int AResult = 1;
-		return AResult;
+		return 1;
 	}
 
 	[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
@@ -34,8 +33,7 @@ public class ExternalMultiWaterfallElement : Ixvotix.PlotLab.MultiWaterfallLayer
 	{
 		get
 		{
-			Ixvotix.SignalLab.ElementOffsets AResult = m_VCL_Position;
-			return AResult;
+			return m_VCL_Position;
 		}
 
 		set
@@ -53,8 +51,7 @@ public class ExternalMultiWaterfallElement : Ixvotix.PlotLab.MultiWaterfallLayer
 	{
 		get
 		{
-			Ixvotix.SignalLab.Element2DSize AResult = m_VCL_Size;
-			return AResult;
+			return m_VCL_Size;
 		}
 
 		set

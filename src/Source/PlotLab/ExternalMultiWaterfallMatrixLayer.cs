@@ -18,8 +18,7 @@ public class ExternalMultiWaterfallMatrixLayer : Ixvotix.PlotLab.ExternalMultiWa
 {
 	protected override int GetIntColorType()
 	{
-		int AResult = 1;
-		return AResult;
+		return 1;
 	}
 
 	public override void VCL_DestroyIntStorge()

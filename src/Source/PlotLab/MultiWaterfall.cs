@@ -28,8 +28,7 @@ public class MultiWaterfall : BasicWaterfall
 
 	protected override int GetIntColorType()
 	{
-		int AResult = 1;
-		return AResult;
+		return 1;
 	}
 
 	public override void VCL_PopulateFromStorage()
@@ -51,8 +50,7 @@ public class MultiWaterfall : BasicWaterfall
 	{
 		get
 		{
-			OpenWire.Proxy.PinList AResult = m_VCL_InputPins;
-			return AResult;
+			return m_VCL_InputPins;
 		}
 
 		set
@@ -69,8 +67,7 @@ public class MultiWaterfall : BasicWaterfall
 	{
 		get
 		{
-			MultiWaterfallChannels AResult = m_VCL_Channels;
-			return AResult;
+			return m_VCL_Channels;
 		}
 
 		set
@@ -88,8 +85,7 @@ public class MultiWaterfall : BasicWaterfall
 	{
 		get
 		{
-			ViewButtonSettings AResult = m_VCL_ChannelButtons;
-			return AResult;
+			return m_VCL_ChannelButtons;
 		}
 
 		set
@@ -106,8 +102,7 @@ public class MultiWaterfall : BasicWaterfall
 	{
 		get
 		{
-			MultiWaterfallDataView AResult = m_VCL_DataView;
-			return AResult;
+			return m_VCL_DataView;
 		}
 	}
 
@@ -119,8 +114,7 @@ public class MultiWaterfall : BasicWaterfall
 	{
 		get
 		{
-			double AResult = Ixvotix.PlotLab.Native.TPLMultiWaterfall.GetToolTipZValue( Get_Own_Handle(), Index );
-			return AResult;
+			return Ixvotix.PlotLab.Native.TPLMultiWaterfall.GetToolTipZValue( Get_Own_Handle(), Index );
 		}
 	}
 

@@ -18,8 +18,7 @@ public class MultiWaterfallLayer : Ixvotix.PlotLab.MultiWaterfall
 {
 	protected override int GetIntColorType()
 	{
-		int AResult = 1;
-		return AResult;
+		return 1;
 	}
 
 	public override void VCL_DestroyIntStorge()
