@@ -38,8 +38,7 @@ namespace Ixvotix.PlotLab
                 __T_VCL_TMP_STORAGE__ LocalTmp = new __T_VCL_TMP_STORAGE__();
                 if( Get_Own_Handle() != 0 )
                 {
-                    System.Drawing.Color LocalValue = Color;
-                    LocalTmp.Color.Set( LocalValue );
+                    LocalTmp.Color.Set( Color );
                 }
 
                 __VCL_TMP_Storage__ = LocalTmp;
@@ -59,8 +58,7 @@ namespace Ixvotix.PlotLab
                     __VCL_TMP_Storage__ = null;
                     if( LocalTmp.Color.IsAssigned() )
                     {
-                        System.Drawing.Color LocalValue = LocalTmp.Color.Get();
-                        Color = LocalValue;
+                        Color = LocalTmp.Color.Get();
                     }
                     IDisposable d = LocalTmp as IDisposable;
                     if( d != null )
@@ -129,14 +127,11 @@ namespace Ixvotix.PlotLab
                 else if( Get_Own_Handle() != 0 )
                 {
                     int nativeResult = Vcl.Native.Access.VCL_GetIntegerProperty( Get_VCL_Handle(), "Color" );
-                    System.Drawing.Color Result = Vcl.Native.Access.GetFromColorVCL( nativeResult );
-                    return Result;
+                    return Vcl.Native.Access.GetFromColorVCL( nativeResult );
                 }
                 else
                 {
-                    System.Drawing.Color LocalDefault = new Color();
-                    LocalDefault = Color.FromArgb( 0, 0, 0 );
-                    return LocalDefault;
+                    return Color.FromArgb( 0, 0, 0 );
                 }
             }
             set
@@ -236,8 +231,7 @@ namespace Ixvotix.PlotLab
                 {
                     if( other.__VCL_TMP_Storage__.Color.IsAssigned() )
                     {
-                        System.Drawing.Color LocalValue = other.__VCL_TMP_Storage__.Color.Get();
-                        Color = LocalValue;
+                        Color = other.__VCL_TMP_Storage__.Color.Get();
                     }
                     AInitComplete = true;
                     return;
@@ -249,8 +243,7 @@ namespace Ixvotix.PlotLab
                     return;
                 }
 
-                System.Drawing.Color ColorLocalValue = other.Color;
-                Color = ColorLocalValue;
+                Color = other.Color;
                 AInitComplete = true;
                 return;
             }
@@ -318,8 +311,7 @@ namespace Ixvotix.PlotLab
                 {
                     if( other.__VCL_TMP_Storage__.Color.IsAssigned() )
                     {
-                        System.Drawing.Color LocalValue = other.__VCL_TMP_Storage__.Color.Get();
-                        Color = LocalValue;
+                        Color = other.__VCL_TMP_Storage__.Color.Get();
                     }
                     AInitComplete = true;
                     return;
@@ -331,8 +323,7 @@ namespace Ixvotix.PlotLab
                     return;
                 }
 
-                System.Drawing.Color ColorLocalValue = other.Color;
-                Color = ColorLocalValue;
+                Color = other.Color;
                 AInitComplete = true;
                 return;
             }
@@ -429,9 +420,8 @@ namespace Ixvotix.PlotLab
                     d.Dispose();
             }
             OpenWire.Proxy.Pin.OWPinDeleted( InputPin );
-            IDisposable InputPinAsDisposable = __m_VCL_InputPin as IDisposable;
-            if( InputPinAsDisposable != null )
-                InputPinAsDisposable.Dispose();
+            if( __m_VCL_InputPin != null )
+                __m_VCL_InputPin.Dispose();
 
             if( __m_VCL_Levels != null )
                 __m_VCL_Levels.Dispose();

@@ -10,20 +10,17 @@ namespace Ixvotix.PlotLab
     {
         protected override Ixvotix.PlotLab.MultiWaterfallChannel CreateInstance( Vcl.IVclContainer container, string property_name, Ixvotix.PlotLab.MultiWaterfallChannel other )
         {
-            var Result = new Ixvotix.PlotLab.MultiWaterfallChannel( container, property_name, other );
-            return Result;
+            return new Ixvotix.PlotLab.MultiWaterfallChannel( container, property_name, other );
         }
 
         protected override Ixvotix.PlotLab.MultiWaterfallChannel CreateInstance( int CollectionItem )
         {
-            var Result = new Ixvotix.PlotLab.MultiWaterfallChannel( CollectionItem );
-            return Result;
+            return new Ixvotix.PlotLab.MultiWaterfallChannel( CollectionItem );
         }
 
         protected override Ixvotix.PlotLab.MultiWaterfallChannel CreateInstance()
         {
-            var Result = new Ixvotix.PlotLab.MultiWaterfallChannel();
-            return Result;
+            return new Ixvotix.PlotLab.MultiWaterfallChannel();
         }
 
         public new Ixvotix.PlotLab.MultiWaterfallChannel this[int index]
@@ -34,8 +31,7 @@ namespace Ixvotix.PlotLab
 
         internal new Ixvotix.PlotLab.MultiWaterfallChannel IntAdd()
         {
-            Ixvotix.PlotLab.MultiWaterfallChannel Result = base.IntAdd();
-            return Result;
+            return base.IntAdd();
         }
         public void Insert( int index, Ixvotix.PlotLab.MultiWaterfallChannel value )
         {
@@ -49,8 +45,7 @@ namespace Ixvotix.PlotLab
 
         public new Ixvotix.PlotLab.MultiWaterfallChannel Add()
         {
-            Ixvotix.PlotLab.MultiWaterfallChannel Result = base.Add();
-            return Result;
+            return base.Add();
         }
 
         public override void Add( int count )
