@@ -60,9 +60,6 @@ namespace Ixvotix.PlotLab
                     {
                         Color = LocalTmp.Color.Get();
                     }
-                    IDisposable d = LocalTmp as IDisposable;
-                    if( d != null )
-                        d.Dispose();
                 }
             }
             base.VCL_PopulateFromStorage();
@@ -163,14 +160,7 @@ namespace Ixvotix.PlotLab
 
         public override void VCL_DestroyIntStorge()
         {
-            if( __VCL_TMP_Storage__ != null )
-            {
-                IDisposable d = __VCL_TMP_Storage__ as IDisposable;
-                if( d != null )
-                    d.Dispose();
-
-                __VCL_TMP_Storage__ = null;
-            }
+            __VCL_TMP_Storage__ = null;
             __m_VCL_Levels.VCL_DestroyIntStorge();
             __m_VCL_Data.VCL_DestroyIntStorge();
 
@@ -413,12 +403,6 @@ namespace Ixvotix.PlotLab
             if( m_IsDisposed )
                 return;
 
-            if( __VCL_TMP_Storage__ != null )
-            {
-                IDisposable d = __VCL_TMP_Storage__ as IDisposable;
-                if( d != null )
-                    d.Dispose();
-            }
             OpenWire.Proxy.Pin.OWPinDeleted( InputPin );
             if( __m_VCL_InputPin != null )
                 __m_VCL_InputPin.Dispose();
